@@ -1,5 +1,6 @@
 extern alias game;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -126,7 +127,7 @@ namespace Hell_s_House.Tests
         }
 
         /// <summary>
-        /// From the splash to the main menu, then the entry at index.
+        /// From the splash through the main menu's Play to the first shot, past the intro.
         /// </summary>
         public GameplayScreen StartGame()
         {
@@ -149,9 +150,9 @@ namespace Hell_s_House.Tests
             }
         }
 
-        public static System.Collections.Generic.List<slideobject2D> Prompts(GameScreen screen)
+        public static List<slideobject2D> Prompts(GameScreen screen)
         {
-            return GameDriver.Get<System.Collections.Generic.List<slideobject2D>>(screen, "button");
+            return Get<List<slideobject2D>>(screen, "button");
         }
 
         /// <summary>
@@ -165,14 +166,14 @@ namespace Hell_s_House.Tests
 
         public static string[] Entries(GameScreen menu)
         {
-            return Get<System.Collections.Generic.List<MenuEntry>>(menu, "menuEntries").Select(e => e.Text).ToArray();
+            return Get<List<MenuEntry>>(menu, "menuEntries").Select(e => e.Text).ToArray();
         }
 
         /// <summary>
         /// The games are left open and referenced: MonoGame cannot start its audio again in the same
         /// process once a game is disposed, and a game's finalizer must not run on another thread.
         /// </summary>
-        static readonly System.Collections.Generic.List<Game> openGames = new System.Collections.Generic.List<Game>();
+        static readonly List<Game> openGames = new List<Game>();
 
         public void Dispose()
         {
