@@ -28,6 +28,11 @@ namespace Hell_s_House
 
         public override void LoadContent()
         {
+            ShowDifficulty();
+        }
+
+        void ShowDifficulty()
+        {
             difficultyMenuEntry.Text = "Difficulty: " + ScreenManager.settings.gameDifficulty;
         }
 
@@ -38,7 +43,7 @@ namespace Hell_s_House
         {
             GameDifficulty difficulty = ScreenManager.settings.gameDifficulty;
             ScreenManager.settings.gameDifficulty = difficulty == GameDifficulty.Hellish ? GameDifficulty.Easy : difficulty + 1;
-            LoadContent();
+            ShowDifficulty();
         }
 
         public override void Draw(GameTime gameTime)

@@ -103,9 +103,10 @@ namespace Hell_s_House
 
             int width = GraphicsDevice.PresentationParameters.BackBufferWidth;
             int height = GraphicsDevice.PresentationParameters.BackBufferHeight;
+            int pictureWidth = width * percX / 100;
+            int pictureHeight = height * percY / 100;
             SpriteBatch.Begin();
-            SpriteBatch.Draw(picture, new Rectangle((width - width * percX / 100) / 2, (height - height * percY / 100) / 2,
-                                                   width * percX / 100, height * percY / 100), Color.White);
+            SpriteBatch.Draw(picture, new Rectangle((width - pictureWidth) / 2, (height - pictureHeight) / 2, pictureWidth, pictureHeight), Color.White);
             SpriteBatch.End();
         }
 
