@@ -170,6 +170,7 @@ namespace Hell_s_House
         }
         public override void UnloadContent()
         {
+            vp.Dispose();
             content.Unload();
         }
 
@@ -541,12 +542,12 @@ namespace Hell_s_House
        
         /// <summary>
         /// Judges a press against the oldest prompt only. A wrong button counts as a miss, and so
-        /// does a press outside the prompt's pressable window. Both cost a life and mark the prompt
-        /// for removal.
+        /// does a press before the prompt's pressable window. Both cost a life and mark the prompt
+        /// for removal. A prompt already marked (judged, or past its window) is not judged again.
         /// </summary>
         void Check()
         {
-            if (button.Count > 0)
+            if (button.Count > 0 && !button[0].destroyme)
             {
                 // Shows the Good/Bad label until a particle engine finishes.
                 Drawable = true;
@@ -602,8 +603,8 @@ namespace Hell_s_House
             {
 
                 // Each button is edge-triggered (down now, up last frame), so holding it does not
-                // repeat. Pressing two face buttons in the same frame runs Check twice and judges
-                // two prompts.
+                // repeat. Pressing two face buttons in the same frame runs Check twice, and only
+                // the first one read judges the oldest prompt.
                 if (play[currentplay].success == true)
                 {
                     if (input.CurrentGamePadStates[(int)ControllingPlayer.Value].IsButtonDown(Buttons.A))

@@ -23,10 +23,11 @@ namespace Hell_s_House
 
         void buttons()
         {
-            // Back means the state did not change. When several buttons are down, Y wins over X
-            // and A wins over B.
+            // Back means the state did not change or no face button is down. When several buttons
+            // are down, Y wins over X and A wins over B.
             if (newstate != oldstate)
             {
+                bPress = Buttons.Back;
                 if (newstate.IsButtonDown(Buttons.A))
                 {
                     bPress = Buttons.A;

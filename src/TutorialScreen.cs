@@ -173,15 +173,15 @@ namespace Hell_s_House
             }
         }
         /// <summary>
-        /// Judges a press against the oldest prompt only; a press with no prompt on screen does
-        /// nothing.
+        /// Judges a press against the oldest prompt only; a press with no prompt on screen, or with
+        /// the oldest already judged or past the marker, does nothing.
         /// </summary>
         void Check()
         {
-            if (button.Count > 0)
+            if (button.Count > 0 && !button[0].destroyme)
             {
                 Drawable = true;
-                // A press outside the pressable window counts as wrong and also uses up the
+                // A press before the pressable window counts as wrong and also uses up the
                 // prompt.
                 if (button[0].ispressable)
                 {

@@ -33,7 +33,7 @@ namespace Microsoft.Xna.Framework.Media
         }
     }
 
-    public class VideoPlayer
+    public class VideoPlayer : IDisposable
     {
         /// <summary>
         /// The clock that plays the videos; tests put their own in its place.
@@ -95,6 +95,11 @@ namespace Microsoft.Xna.Framework.Media
         public Texture2D GetTexture()
         {
             return Video.frame;
+        }
+
+        public void Dispose()
+        {
+            Video = null;
         }
     }
 }

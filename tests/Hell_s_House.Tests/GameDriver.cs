@@ -101,12 +101,13 @@ namespace Hell_s_House.Tests
         }
 
         /// <summary>
-        /// Down for one update, up for the next.
+        /// Down for one update of ms milliseconds, up for the next.
         /// </summary>
-        public void Press(Buttons button)
+        public void Press(Buttons button, int ms = 16)
         {
             input.buttons = button;
-            Step(2);
+            Step(1, ms);
+            Step();
         }
 
         public void Press(Keys key)

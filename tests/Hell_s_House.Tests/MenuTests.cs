@@ -58,6 +58,11 @@ namespace Hell_s_House.Tests
                 game.Press(game.NextPressable(tutorial).button);
                 Assert.True(GameDriver.Get<bool>(tutorial, "right"));
 
+                // With a second button in the same update, only the first read (A before B) is judged.
+                Buttons shown = game.NextPressable(tutorial).button;
+                game.Press(shown | (shown == Buttons.A ? Buttons.B : Buttons.A));
+                Assert.Equal(shown == Buttons.A, GameDriver.Get<bool>(tutorial, "right"));
+
                 game.Press(Buttons.Back);
                 Assert.NotNull(game.Top<MainMenuScreen>());
                 Assert.Contains(tutorial, game.Manager.GetScreens());

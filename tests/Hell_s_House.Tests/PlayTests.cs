@@ -37,14 +37,20 @@ namespace Hell_s_House.Tests
                 Assert.True(GameDriver.Get<bool>(screen, "right"));
                 Assert.Equal(3, GameDriver.Get<int>(screen, "life"));
 
-                game.Press(Other(game.NextPressable(screen).button));
-                Assert.False(GameDriver.Get<bool>(screen, "right"));
+                // Pressed in the update that carries it past the marker: one miss, not two.
+                game.Press(game.NextPressable(screen).button, 1300);
                 Assert.Equal(2, GameDriver.Get<int>(screen, "life"));
+
+                // Every other button in one update: the prompt is judged wrong once.
+                Buttons all = Buttons.A | Buttons.B | Buttons.X | Buttons.Y;
+                game.Press(all & ~game.NextPressable(screen).button);
+                Assert.False(GameDriver.Get<bool>(screen, "right"));
+                Assert.Equal(1, GameDriver.Get<int>(screen, "life"));
 
                 // Pressed before it reaches the marker: a miss.
                 game.StepUntil(() => GameDriver.Prompts(screen).Count > 0 && !GameDriver.Prompts(screen)[0].ispressable && !GameDriver.Prompts(screen)[0].destroyme);
                 game.Press(GameDriver.Prompts(screen)[0].button);
-                Assert.Equal(1, GameDriver.Get<int>(screen, "life"));
+                Assert.Equal(0, GameDriver.Get<int>(screen, "life"));
             }
         }
 
