@@ -165,6 +165,14 @@ namespace Hell_s_House.Tests
             return Prompts(screen)[0];
         }
 
+        /// <summary>
+        /// A face button other than button: B for A, else A.
+        /// </summary>
+        public static Buttons Other(Buttons button)
+        {
+            return button == Buttons.A ? Buttons.B : Buttons.A;
+        }
+
         public static string[] Entries(GameScreen menu)
         {
             return Get<List<MenuEntry>>(menu, "menuEntries").Select(e => e.Text).ToArray();

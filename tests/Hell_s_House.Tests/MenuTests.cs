@@ -60,7 +60,7 @@ namespace Hell_s_House.Tests
 
                 // With a second button in the same update, only the first read (A before B) is judged.
                 Buttons shown = game.NextPressable(tutorial).button;
-                game.Press(shown | (shown == Buttons.A ? Buttons.B : Buttons.A));
+                game.Press(shown | GameDriver.Other(shown));
                 Assert.Equal(shown == Buttons.A, GameDriver.Get<bool>(tutorial, "right"));
 
                 game.Press(Buttons.Back);

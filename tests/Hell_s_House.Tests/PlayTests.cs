@@ -15,11 +15,6 @@ namespace Hell_s_House.Tests
 {
     public class PlayTests
     {
-        static Buttons Other(Buttons button)
-        {
-            return button == Buttons.A ? Buttons.B : Buttons.A;
-        }
-
         [Fact]
         public void PromptsAreJudgedInTheFirstWindow()
         {
