@@ -590,7 +590,6 @@ namespace Hell_s_House
             if (input == null)
                 throw new ArgumentNullException("input");
             int playerIndex = (int)ControllingPlayer.Value;
-            KeyboardState keyboardState = input.CurrentKeyboardStates[playerIndex];
             GamePadState gamePadState = input.CurrentGamePadStates[playerIndex];
             // An unplugged controller pauses the game the same way the pause button does.
             bool gamePadDisconnected = !gamePadState.IsConnected &&
@@ -607,33 +606,33 @@ namespace Hell_s_House
                 // the first one read judges the oldest prompt.
                 if (play[currentplay].success == true)
                 {
-                    if (input.CurrentGamePadStates[(int)ControllingPlayer.Value].IsButtonDown(Buttons.A))
+                    if (gamePadState.IsButtonDown(Buttons.A))
                     {
-                        if (input.LastGamePadStates[(int)ControllingPlayer.Value].IsButtonUp(Buttons.A))
+                        if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.A))
                         {
                             buttonpressed = Buttons.A;
                             Check();
                         }
                     }
-                    if (input.CurrentGamePadStates[(int)ControllingPlayer.Value].IsButtonDown(Buttons.B))
+                    if (gamePadState.IsButtonDown(Buttons.B))
                     {
-                        if (input.LastGamePadStates[(int)ControllingPlayer.Value].IsButtonUp(Buttons.B))
+                        if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.B))
                         {
                             buttonpressed = Buttons.B;
                             Check();
                         }
                     }
-                    if (input.CurrentGamePadStates[(int)ControllingPlayer.Value].IsButtonDown(Buttons.X))
+                    if (gamePadState.IsButtonDown(Buttons.X))
                     {
-                        if (input.LastGamePadStates[(int)ControllingPlayer.Value].IsButtonUp(Buttons.X))
+                        if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.X))
                         {
                             buttonpressed = Buttons.X;
                             Check();
                         }
                     }
-                    if (input.CurrentGamePadStates[(int)ControllingPlayer.Value].IsButtonDown(Buttons.Y))
+                    if (gamePadState.IsButtonDown(Buttons.Y))
                     {
-                        if (input.LastGamePadStates[(int)ControllingPlayer.Value].IsButtonUp(Buttons.Y))
+                        if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.Y))
                         {
                             buttonpressed = Buttons.Y;
                             Check();

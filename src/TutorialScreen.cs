@@ -222,47 +222,43 @@ namespace Hell_s_House
                 throw new ArgumentNullException("input");
             // Look up inputs for the active player profile.
             int playerIndex = (int)ControllingPlayer;
-            KeyboardState keyboardState = input.CurrentKeyboardStates[playerIndex];
             GamePadState gamePadState = input.CurrentGamePadStates[playerIndex];
-            // Computed but unused; a disconnect does not pause this screen.
-            bool gamePadDisconnected = !gamePadState.IsConnected &&
-                                       input.GamePadWasConnected[playerIndex];
             // Each button needs a down edge (down now, up last frame) so holding it counts once.
-            if (input.CurrentGamePadStates[(int)ControllingPlayer].IsButtonDown(Buttons.A))
+            if (gamePadState.IsButtonDown(Buttons.A))
             {
-                if (input.LastGamePadStates[(int)ControllingPlayer].IsButtonUp(Buttons.A))
+                if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.A))
                 {
                     buttonpressed = Buttons.A;
                     Check();
                 }
             }
-            if (input.CurrentGamePadStates[(int)ControllingPlayer].IsButtonDown(Buttons.B))
+            if (gamePadState.IsButtonDown(Buttons.B))
             {
-                if (input.LastGamePadStates[(int)ControllingPlayer].IsButtonUp(Buttons.B))
+                if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.B))
                 {
                     buttonpressed = Buttons.B;
                     Check();
                 }
             }
-            if (input.CurrentGamePadStates[(int)ControllingPlayer].IsButtonDown(Buttons.X))
+            if (gamePadState.IsButtonDown(Buttons.X))
             {
-                if (input.LastGamePadStates[(int)ControllingPlayer].IsButtonUp(Buttons.X))
+                if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.X))
                 {
                     buttonpressed = Buttons.X;
                     Check();
                 }
             }
-            if (input.CurrentGamePadStates[(int)ControllingPlayer].IsButtonDown(Buttons.Y))
+            if (gamePadState.IsButtonDown(Buttons.Y))
             {
-                if (input.LastGamePadStates[(int)ControllingPlayer].IsButtonUp(Buttons.Y))
+                if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.Y))
                 {
                     buttonpressed = Buttons.Y;
                     Check();
                 }
             }
-            if (input.CurrentGamePadStates[(int)ControllingPlayer].IsButtonDown(Buttons.Back))
+            if (gamePadState.IsButtonDown(Buttons.Back))
             {
-                if (input.LastGamePadStates[(int)ControllingPlayer].IsButtonUp(Buttons.Back))
+                if (input.LastGamePadStates[playerIndex].IsButtonUp(Buttons.Back))
                 {
                     // Adds the menu on top without removing this screen.
                     ScreenManager.AddScreen(new BackgroundScreen("menu", true, true), null);
