@@ -183,7 +183,7 @@ namespace Hell_s_House
             if (play[currentplay].stop == false)
             {
                 // Next(0, 4) returns 0..3, one value per face button.
-                float rand = r.Next(0, 4);
+                int rand = r.Next(0, 4);
 
                 // timetoreach starts at 0, so the first prompt appears on the first game-time
                 // update.

@@ -77,7 +77,7 @@ namespace Hell_s_House
         public void updategame(GameTime gt, float gd)
         {
             // Next(0, 4) yields 0 to 3, so each of the four buttons is equally likely.
-            float random = r.Next(0, 4);
+            int random = r.Next(0, 4);
             if (timer >= timetoreach)
             {
                 if (random == 0)
