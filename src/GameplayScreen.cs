@@ -73,7 +73,7 @@ namespace Hell_s_House
 
         Texture2D pausesf; 
 
-        bool Drawable;
+        bool showResult;
         bool right;
         Texture2D life3text;
         Texture2D life2text;
@@ -305,13 +305,13 @@ namespace Hell_s_House
                     }
 
                     // Only one finished engine is removed per update. The break is needed because
-                    // removing from a list while enumerating it throws. Clearing Drawable hides
+                    // removing from a list while enumerating it throws. Clearing showResult hides
                     // the Good/Bad label.
                     foreach (ParticleEngine pe in particleEngine)
                     {
                         if (pe.destroyme == true)
                         {
-                            Drawable = false;
+                            showResult = false;
                             particleEngine.Remove(pe);
                             break;
                         }
@@ -550,7 +550,7 @@ namespace Hell_s_House
             if (button.Count > 0 && !button[0].destroyme)
             {
                 // Shows the Good/Bad label until a particle engine finishes.
-                Drawable = true;
+                showResult = true;
                 if (button[0].ispressable)
                 {
                     
@@ -730,7 +730,7 @@ namespace Hell_s_House
                     spriteBatch.Draw(life0text, positionlife, Color.White);
                 }
 
-                if (play[currentplay].isgametime == true && Drawable)
+                if (play[currentplay].isgametime == true && showResult)
                 {
                     if (right)
                     {

@@ -37,7 +37,7 @@ namespace Hell_s_House
         int currentButton;
         Buttons buttonpressed;
         Texture2D pausesf;
-        bool Drawable;
+        bool showResult;
         public TutorialScreen()
         {
             TransitionOnTime = TimeSpan.FromSeconds(1.5);
@@ -144,7 +144,7 @@ namespace Hell_s_House
                         if (pj.destroyme)
                         {
                             // Hides the Good/Bad label whenever a particle effect expires.
-                            Drawable = false;
+                            showResult = false;
                             particleEngine.Remove(pj);
                             break;
                         }
@@ -180,7 +180,7 @@ namespace Hell_s_House
         {
             if (button.Count > 0 && !button[0].destroyme)
             {
-                Drawable = true;
+                showResult = true;
                 // A press before the pressable window counts as wrong and also uses up the
                 // prompt.
                 if (button[0].ispressable)
@@ -299,7 +299,7 @@ namespace Hell_s_House
             
             // Marker centred horizontally at the top of the viewport.
             spriteBatch.Draw(check, new Vector2(spriteBatch.GraphicsDevice.Viewport.Width / 2-(check.Width/2),0), Color.White);
-            if (Drawable)
+            if (showResult)
             {
                 if (right)
                     spriteBatch.DrawString(gameFont, "Good", new Vector2(200, 20), Color.White);
