@@ -71,7 +71,7 @@ namespace Hell_s_House
         int currentButton;
         Buttons buttonpressed;
 
-        Texture2D pausesf; 
+        Texture2D pauseTexture; 
 
         bool showResult;
         bool right;
@@ -107,7 +107,7 @@ namespace Hell_s_House
             frame = content.Load<Texture2D>("Background/frame");
             check = content.Load<Texture2D>("Background/check");
 
-            pausesf = content.Load<Texture2D>("Background/Pause");
+            pauseTexture = content.Load<Texture2D>("Background/Pause");
 
             A = content.Load<Texture2D>("Sprites/Afail");
 
@@ -596,7 +596,7 @@ namespace Hell_s_House
                                        input.GamePadWasConnected[playerIndex];
             if (input.IsPauseGame(ControllingPlayer) || gamePadDisconnected)
             {
-                ScreenManager.AddScreen(new PauseMenuScreen(pausesf), ControllingPlayer);
+                ScreenManager.AddScreen(new PauseMenuScreen(pauseTexture), ControllingPlayer);
             }
             else
             {

@@ -8,13 +8,13 @@ namespace Hell_s_House
     /// </summary>
     class PauseMenuScreen : MenuScreen
     {
-        Texture2D pausesf;
+        Texture2D pauseTexture;
         MenuEntry difficultyMenuEntry = new MenuEntry("");
 
-        public PauseMenuScreen(Texture2D pausesf)
+        public PauseMenuScreen(Texture2D pauseTexture)
             : base("Paused")
         {
-            this.pausesf = pausesf;
+            this.pauseTexture = pauseTexture;
             IsPopup = true;
             MenuEntry resumeMenuEntry = new MenuEntry("Resume");
             MenuEntry quitMenuEntry = new MenuEntry("Quit");
@@ -50,7 +50,7 @@ namespace Hell_s_House
         {
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             ScreenManager.SpriteBatch.Begin();
-            ScreenManager.SpriteBatch.Draw(pausesf, new Rectangle(0, 0, viewport.Width, viewport.Height), Color.White * TransitionAlpha);
+            ScreenManager.SpriteBatch.Draw(pauseTexture, new Rectangle(0, 0, viewport.Width, viewport.Height), Color.White * TransitionAlpha);
             ScreenManager.SpriteBatch.End();
             base.Draw(gameTime);
         }

@@ -36,7 +36,7 @@ namespace Hell_s_House
         public bool creating;
         int currentButton;
         Buttons buttonpressed;
-        Texture2D pausesf;
+        Texture2D pauseTexture;
         bool showResult;
         public TutorialScreen()
         {
@@ -51,7 +51,7 @@ namespace Hell_s_House
             gameFont = content.Load<SpriteFont>("Font/gamefont");
             frame = content.Load<Texture2D>("Background/tutorial");
             check=content.Load<Texture2D>("Background/check");
-            pausesf = content.Load<Texture2D>("Background/Pause");
+            pauseTexture = content.Load<Texture2D>("Background/Pause");
 
             A = content.Load<Texture2D>("Sprites/Afail");
             B = content.Load<Texture2D>("Sprites/Bfail");
