@@ -138,14 +138,14 @@ namespace Hell_s_House
                     // Particles are updated first, then at most one dead engine is removed per
                     // frame; the break is needed because Remove inside foreach would break the
                     // enumeration.
-                    foreach (ParticleEngine pi in particleEngine)
-                        pi.Update();
-                    foreach (ParticleEngine pj in particleEngine)
-                        if (pj.destroyme)
+                    foreach (ParticleEngine pe in particleEngine)
+                        pe.Update();
+                    foreach (ParticleEngine pe in particleEngine)
+                        if (pe.destroyme)
                         {
                             // Hides the Good/Bad label whenever a particle effect expires.
                             showResult = false;
-                            particleEngine.Remove(pj);
+                            particleEngine.Remove(pe);
                             break;
                         }
                 }
@@ -167,9 +167,9 @@ namespace Hell_s_House
                     difvar = 3;
                 }
                 updategame(gameTime, difvar);
-                foreach (slideobject2D sj in button)
-                    if (sj != null)
-                        sj.Update(gameTime);
+                foreach (slideobject2D b in button)
+                    if (b != null)
+                        b.Update(gameTime);
             }
         }
         /// <summary>
@@ -285,13 +285,13 @@ namespace Hell_s_House
 
             // Prompts and particles draw with their own batches between the two Begin/End pairs,
             // so this ordering sets their layering.
-            foreach (slideobject2D sj in button)
-                if (sj != null)
-                    sj.Draw(gameTime);
+            foreach (slideobject2D b in button)
+                if (b != null)
+                    b.Draw(gameTime);
             if (particleEngine != null)
             {
-                foreach (ParticleEngine pi in particleEngine)
-                    pi.Draw(spriteBatch);
+                foreach (ParticleEngine pe in particleEngine)
+                    pe.Draw(spriteBatch);
             }
 
 
