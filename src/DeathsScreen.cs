@@ -64,7 +64,10 @@ namespace Hell_s_House
             PlayerIndex playerIndex;
             if (vp.State == MediaState.Stopped || input.IsMenuSelect(ControllingPlayer, out playerIndex) ||
                 input.IsMenuCancel(ControllingPlayer, out playerIndex))
+            {
+                vp.Dispose();
                 vp = null;
+            }
         }
 
         public override void Draw(GameTime gameTime)
